@@ -46,7 +46,7 @@ namespace iswaiter
             var StopTime = StartTime.AddSeconds(150);
 
             // Polls every 100 ms, so at most about 1500 checks in 150 seconds.
-            while ((DateTime.Now <= StopTime))
+            while (DateTime.Now <= StopTime)
             {
                 if (File.Exists(waiterFileName))
                 {
