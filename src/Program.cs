@@ -33,7 +33,7 @@ namespace iswaiter
 
             var runDir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             if (!runDir.EndsWith(Path.DirectorySeparatorChar.ToString()))
-                runDir += Path.DirectorySeparatorChar.ToString();
+                runDir += Path.DirectorySeparatorChar;
 
             waiterFileName = runDir + waiterFileName;
 
